@@ -1,0 +1,281 @@
+using FT.TradingBL;
+using System;
+using System.Data;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+
+public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresSessionState
+{
+    private User objUser;
+    int intExchange=0;
+ 
+
+    protected bool IsMobileRequest;
+    protected bool IsTabletRequest;
+    protected bool bHideScrip = false;
+
+    private GridViewRow grdRow;
+    private bool isCombined;
+
+    private double dbTodayFree;
+    private double dbRecvFree;
+    private double dbFreeWithPOOL;
+    private double dbDPFree;
+    private double dbDPAvail;
+    private double dbDPBlock;
+    private double dbDPValue;
+    private double dbRecvAvail;
+    private double dbRecvBlock;
+    private double dbRecvValue;
+    private double dbTodayAvail;
+    private double dbTodayBlock;
+    private double dbTodayValue;
+    private double dbTotalAvail;
+    private double dbTotalBlock;
+    private double dbTotalFree;
+    private double dbTotalValue;
+    private double dbDPCollateralQty;
+    private double dbDPSecurityCollateral;
+    private double dbCreditForSale;
+    private double dbSARCollateralQty;
+    private double dbSARSecurityCollateral;
+    private double dbTotalSecurityCollateral;
+    private double dbAvailableWithPool;
+    private double dbBlockedWithPool;
+    private double dbValueWithPool;
+    private double dbPoolCollateralQty;
+    private double dbPoolSecurityCollateral;
+    private double dbShortSellQty;
+    private double dbPoolSARHolding;
+    private double dbTotalCollateralQty;
+    private double dbBuyAveragePrice;
+    private double dbCurrentValue;
+    private double dbMTMValue;
+    private double dbDPPledgedQty;
+    private double dbDPPledgedCollateral;
+    private double dbPOOLPledgedQty;
+    private double dbPOOLPledgedCollateral;
+
+    private double dbTodayFree2;
+    private double dbRecvFree2;
+    private double dbFreeWithPOOL2;
+    private double dbDPFree2;
+    private double dbDPAvail2;
+    private double dbDPBlock2;
+    private double dbDPValue2;
+    private double dbRecvAvail2;
+    private double dbRecvBlock2;
+    private double dbRecvValue2;
+    private double dbTodayAvail2;
+    private double dbTodayBlock2;
+    private double dbTodayValue2;
+    private double dbTotalAvail2;
+    private double dbTotalBlock2;
+    private double dbTotalFree2;
+    private double dbTotalValue2;
+    private double dbDPCollateralQty2;
+    private double dbDPSecurityCollateral2;
+    private double dbCreditForSale2;
+    private double dbSARCollateralQty2;
+    private double dbSARSecurityCollateral2;
+    private double dbTotalSecurityCollateral2;
+    private double dbAvailableWithPool2;
+    private double dbBlockedWithPool2;
+    private double dbValueWithPool2;
+    private double dbPoolCollateralQty2;
+    private double dbPoolSecurityCollateral2;
+    private double dbShortSellQty2;
+    private double dbPoolSARHolding2;
+    private double dbTotalCollateralQty2;
+
+    private int flag;
+
+
+    protected void Page_Load(object sender, EventArgs e)
+	{
+		try
+		{
+            if (FT.SessionManager.GetLoggedinUser != null)
+            {
+                lblDisclaimer.Text = FT.GenericBL.ConfigManager.STOCKVIEW_DISCLAIMER_TEXT;
+
+                FTReportGridUC1.gvRowEvent += new EventHandler<GridViewRowEventArgs>(FTReportGridUC1_gvRowEvent);
+                FTReportGridUC1.gvExportEvent += new EventHandler<ImageClickEventArgs>(FTReportGridUC1_gvExportEvent);
+                FTReportGridUC1.gvEmailEvent += new EventHandler<EventArgs>(FTReportGridUC1_gvEmailEvent);
+
+                FTReportGridUC2.gvRowEvent += new EventHandler<GridViewRowEventArgs>(FTReportGridUC2_gvRowEvent);
+                FTReportGridUC2.gvExportEvent += new EventHandler<ImageClickEventArgs>(FTReportGridUC2_gvExportEvent);
+                FTReportGridUC2.gvEmailEvent += new EventHandler<EventArgs>(FTReportGridUC2_gvEmailEvent);
+
+                IsMobileRequest = FT.Utility.IsMobileDevice();
+                IsTabletRequest = FT.Utility.IsTabletDevice();
+
+                strCSS = FT.Utility.IncludeCSS("Grid");
+
+                if (IsMobileRequest)
+                {
+                    this.PUC1.CreatePageMenu("Reports");
+                }
+
+                if (!Page.IsPostBack)
+                {
+                    this.objUser = FT.SessionManager.GetLoggedinUser;
+                    DataTable dt = Reports.GetSellOffStock(objUser.UserInfo.OMConString, objUser.ManagerVersion);
+
+                    cmbSellStock.DataTextField = "SellOfStock";
+                    cmbSellStock.DataValueField = "Value";
+
+                    cmbSellStock.DataSource = dt;
+                    cmbSellStock.DataBind();
+
+                    if (cmbSellStock.Items.Contains(new ListItem("Sell of DP + POOL stock", "DPPOOLFREE")))
+                        cmbSellStock.Items.Remove(new ListItem("Sell of DP + POOL stock", "DPPOOLFREE"));
+
+                    BindExchList();
+                    this.FTReportGridUC1.BindReportGrid(BindStockView(1));
+
+                    ocDiv1.Attributes.Add("style", "display:none");
+                }
+                strLoginAllowed = CommonMethods.ReturnLoginAllowedArray(FT.SessionManager.GetLoggedinUser.LoginAllowed);
+                strExchangeAllowed = CommonMethods.ReturnLoginAllowedArray(FT.SessionManager.GetLoggedinUser.ExchangesAllowed);
+            }
+            cmbSellStock.Focus();
+		}
+		catch (Exception ex)
+		{
+			FT.GenericBL.ErrorLog.WriteLog("StockView.aspx", "Page_Load", FT.GenericBL.GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
+		}
+	}
+
+    #region METHODS
+
+    private DataTable BindStockView(int iValue)
+    {
+        DataTable dtSummary = null;
+        try
+        {
+            this.objUser = FT.SessionManager.GetLoggedinUser;
+            intExchange = Convert.ToInt32(ddlExchange.SelectedValue);
+
+            DataTable dtTemplate = null;
+            if (Reports.GenerateRMSQSRequest(objUser.UserInfo.OMConString, objUser.UserId, objUser.GroupId, objUser.UserCode, objUser.GroupCode, 4, objUser.UserInfo.RMSMsmqpath, objUser.ManagerVersion, "") == "Y")
+            {
+                Template objTemplate = new Template(objUser.UserInfo.OCProfileDBConString, objUser.UserCode, 5, false, false);
+
+                if (iValue == 1)
+                    CreateColumnHash(objTemplate);
+                else
+                    CreateColumnHashForUC2(objTemplate);
+
+                dtTemplate = GetTemplateTable(objTemplate);
+
+
+                if (iValue == 1)
+                {
+                    dtSummary = Reports.GetStockView(objUser.UserInfo.OMConString,
+                                        objUser.UserId, objUser.GroupId, intExchange, txtSymbol.Value.Trim().ToUpper(),
+                                        txtISINCode.Value.Trim().ToUpper(), dtTemplate, objUser.ManagerVersion, objUser.UserInfo.OFConString, iValue, "", "");
+
+                    foreach (DataRow dr in dtSummary.Rows)
+                    {
+                        if (dtSummary.Columns.Contains("5044"))
+                        {
+                            flag = 1;
+                            break;
+                        }
+                    }
+				}
+                else
+                {
+                    dtSummary = Reports.GetStockView(objUser.UserInfo.OMConString,
+                                        objUser.UserId, objUser.GroupId, intExchange, txtSymbol.Value.Trim().ToUpper(),
+                                        hidISIN.Value.ToString().ToUpper(), dtTemplate, objUser.ManagerVersion, objUser.UserInfo.OFConString, iValue, "", "");
+				}
+			}
+
+			DataView dvSTKView = dtSummary.DefaultView;
+
+			string filter = string.Empty;
+
+			if (!IsMobileRequest)
+			{
+				if (iValue == 1)
+				{
+					filter = "[1] in ('COMBINED')";
+				}
+				else
+				{
+					filter = "[1] in (" + hidExchAllowed.Value + ") and [31] <> ''";
+				}
+			}
+			else
+			{
+				filter = "[1] in (" + hidExchAllowed.Value + ") and [31] <> ''";
+			}
+
+			dvSTKView.RowFilter = filter;
+
+			if (intExchange == 0)
+			{
+				isCombined = true;
+			}
+			else
+			{
+				isCombined = false;
+			}
+		}
+		catch (Exception ex)
+		{
+			FT.GenericBL.ErrorLog.WriteLog("StockView.aspx", "BindStockView", FT.GenericBL.GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
+		}
+		return dtSummary;
+    }
+
+    #endregion
+
+    #region FORM EVENTS
+
+    protected void btnSubmit_Click(object sender, EventArgs e)
+    {
+        this.FTReportGridUC1.BindReportGrid(BindStockView(1));
+        ocDiv1.Attributes.Add("style", "display:none");
+    }
+
+    protected void btnBack_Click(object sender, EventArgs e)
+    {
+        Response.Redirect("~/LBS/NetNetM.aspx?MenuId=506&Page=General");
+    }
+
+    protected void btnRefresh_Click(object sender, EventArgs e)
+    {
+        this.FTReportGridUC1.BindReportGrid(BindStockView(1));
+        ocDiv1.Attributes.Add("style", "display:none");
+    }
+
+    void FTReportGridUC1_gvPageEvent(object sender, GridViewPageEventArgs e)
+    {
+        try
+        {
+            FTReportGridUC1.ReportGridPageChange(BindStockView(1), e.NewPageIndex);
+        }
+        catch (Exception ex)
+        {
+            FT.GenericBL.ErrorLog.WriteLog("StockView.aspx", "FTReportGridUC1_gvPageEvent", FT.GenericBL.GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
+        }
+    }
+
+    void FTReportGridUC2_gvPageEvent(object sender, GridViewPageEventArgs e)
+    {
+        try
+        {
+            FTReportGridUC2.ReportGridPageChange(BindStockView(2), e.NewPageIndex);
+        }
+        catch (Exception ex)
+        {
+            FT.GenericBL.ErrorLog.WriteLog("StockView.aspx", "FTReportGridUC2_gvPageEvent", FT.GenericBL.GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
+        }
+    }
+
+    #endregion
+}
