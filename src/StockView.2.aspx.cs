@@ -11,6 +11,8 @@ using System.Web.UI.HtmlControls;
 using FT.GenericBL;
 using FT.TradingBL;
 
+namespace FT
+{
 public partial class StockView : FT.BasePage
 {
     protected string strCSS = string.Empty;
@@ -565,7 +567,7 @@ public partial class StockView : FT.BasePage
     }
 
     /// <summary>
-    /// Rebinds both grids: grid 2 first, then grid 1 after a one-second pause. Thread.Sleep holds
+    /// Rebinds both grids and shows the second: grid 2 first, then grid 1 after a one-second pause. Thread.Sleep holds
     /// the request thread for that whole second, and the two reports are fetched in sequence, not
     /// in parallel.
     /// </summary>
@@ -574,6 +576,7 @@ public partial class StockView : FT.BasePage
         FTReportGridUC2.BindReportGrid(BindStockView(2));
         System.Threading.Thread.Sleep(1000);
         FTReportGridUC1.BindReportGrid(BindStockView(1));
+        ocDiv1.Attributes.Add("style", "display:block");
     }
 
     //method to retriev the id of contract suppoted
@@ -604,4 +607,5 @@ public partial class StockView : FT.BasePage
         }
         return iContractReturn;
     } 
+}
 }

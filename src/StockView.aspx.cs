@@ -5,6 +5,8 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
+namespace FT
+{
 public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresSessionState
 {
     private User objUser;
@@ -96,17 +98,19 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
 	{
 		try
 		{
-            if (FT.SessionManager.GetLoggedinUser != null)
+            if (FT.SessionManager.SessionManager.GetLoggedinUser != null)
             {
                 lblDisclaimer.Text = FT.GenericBL.ConfigManager.STOCKVIEW_DISCLAIMER_TEXT;
 
                 FTReportGridUC1.gvRowEvent += new EventHandler<GridViewRowEventArgs>(FTReportGridUC1_gvRowEvent);
                 FTReportGridUC1.gvExportEvent += new EventHandler<ImageClickEventArgs>(FTReportGridUC1_gvExportEvent);
                 FTReportGridUC1.gvEmailEvent += new EventHandler<EventArgs>(FTReportGridUC1_gvEmailEvent);
+                FTReportGridUC1.gvPageEvent += new EventHandler<GridViewPageEventArgs>(FTReportGridUC1_gvPageEvent);
 
                 FTReportGridUC2.gvRowEvent += new EventHandler<GridViewRowEventArgs>(FTReportGridUC2_gvRowEvent);
                 FTReportGridUC2.gvExportEvent += new EventHandler<ImageClickEventArgs>(FTReportGridUC2_gvExportEvent);
                 FTReportGridUC2.gvEmailEvent += new EventHandler<EventArgs>(FTReportGridUC2_gvEmailEvent);
+                FTReportGridUC2.gvPageEvent += new EventHandler<GridViewPageEventArgs>(FTReportGridUC2_gvPageEvent);
 
                 IsMobileRequest = FT.Utility.IsMobileDevice();
                 IsTabletRequest = FT.Utility.IsTabletDevice();
@@ -120,7 +124,7 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
 
                 if (!Page.IsPostBack)
                 {
-                    this.objUser = FT.SessionManager.GetLoggedinUser;
+                    this.objUser = FT.SessionManager.SessionManager.GetLoggedinUser;
                     DataTable dt = Reports.GetSellOffStock(objUser.UserInfo.OMConString, objUser.ManagerVersion);
 
                     cmbSellStock.DataTextField = "SellOfStock";
@@ -137,8 +141,8 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
 
                     ocDiv1.Attributes.Add("style", "display:none");
                 }
-                strLoginAllowed = CommonMethods.ReturnLoginAllowedArray(FT.SessionManager.GetLoggedinUser.LoginAllowed);
-                strExchangeAllowed = CommonMethods.ReturnLoginAllowedArray(FT.SessionManager.GetLoggedinUser.ExchangesAllowed);
+                strLoginAllowed = CommonMethods.ReturnLoginAllowedArray(FT.SessionManager.SessionManager.GetLoggedinUser.LoginAllowed);
+                strExchangeAllowed = CommonMethods.ReturnLoginAllowedArray(FT.SessionManager.SessionManager.GetLoggedinUser.ExchangesAllowed);
             }
             cmbSellStock.Focus();
 		}
@@ -155,7 +159,7 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
         DataTable dtSummary = null;
         try
         {
-            this.objUser = FT.SessionManager.GetLoggedinUser;
+            this.objUser = FT.SessionManager.SessionManager.GetLoggedinUser;
             intExchange = Convert.ToInt32(ddlExchange.SelectedValue);
 
             DataTable dtTemplate = null;
@@ -277,5 +281,65 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
         }
     }
 
+    void FTReportGridUC1_gvRowEvent(object sender, GridViewRowEventArgs e)
+    {
+        try
+        {
+            ShowReportRow(e, 1);
+
+            // The scrip name opens the ISIN's rows per exchange in the second grid (ShowStock in the markup).
+            if (e.Row.RowType == DataControlRowType.DataRow && !bHideScrip && colScripNameIdx != -1 && colISINIdx != -1)
+            {
+                e.Row.Cells[colScripNameIdx].Text = "<a href=\"javascript:ShowStock('" + e.Row.Cells[colISINIdx].Text + "')\">" + e.Row.Cells[colScripNameIdx].Text + "</a>";
+            }
+        }
+        catch (Exception ex)
+        {
+            FT.GenericBL.ErrorLog.WriteLog("StockView.aspx", "FTReportGridUC1_gvRowEvent", FT.GenericBL.GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
+        }
+    }
+
+    void FTReportGridUC2_gvRowEvent(object sender, GridViewRowEventArgs e)
+    {
+        try
+        {
+            ShowReportRow(e, 2);
+        }
+        catch (Exception ex)
+        {
+            FT.GenericBL.ErrorLog.WriteLog("StockView.aspx", "FTReportGridUC2_gvRowEvent", FT.GenericBL.GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
+        }
+    }
+
+    /// <summary>
+    /// Names the header row through AssignColumnNames(iValue) and hides, in the header and data rows,
+    /// the columns whose name starts with "hid" and the four nSellOf... columns.
+    /// </summary>
+    private void ShowReportRow(GridViewRowEventArgs e, int iValue)
+    {
+        if (e.Row.RowType == DataControlRowType.Header)
+        {
+            grdRow = e.Row;
+            AssignColumnNames(iValue);
+            colScripNameIdx = colISINIdx = -1;
+            for (int iCol = 0; iCol < grdRow.Cells.Count; iCol++)
+            {
+                if (grdRow.Cells[iCol].ID == "5001")
+                    colScripNameIdx = iCol;
+                else if (grdRow.Cells[iCol].ID == "5002")
+                    colISINIdx = iCol;
+            }
+        }
+        if (e.Row.RowType == DataControlRowType.Header || e.Row.RowType == DataControlRowType.DataRow)
+        {
+            for (int iCol = 0; iCol < e.Row.Cells.Count; iCol++)
+            {
+                if (grdRow.Cells[iCol].Text.StartsWith("hid") || grdRow.Cells[iCol].Text.StartsWith("nSellOf"))
+                    e.Row.Cells[iCol].Visible = false;
+            }
+        }
+    }
+
     #endregion
+}
 }

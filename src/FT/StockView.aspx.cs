@@ -274,6 +274,23 @@ namespace FT
 
         private void FTReportGridUC2_gvEmailEvent(object sender, EventArgs e)
         {
+            try
+            {
+                FTReportGridUC2.GridPaging = false;
+                DataTable dtReport = BindStockView(2);
+                FTReportGridUC2.BindReportGrid(dtReport);
+                StringWriter sw = new StringWriter();
+                HtmlTextWriter hw = new HtmlTextWriter(sw);
+                FTReportGridUC2.ReportGrid.RenderControl(hw);
+                FTReportGridUC2.GridPaging = true;
+                FTReportGridUC2.EmailSubject = "Stock View";
+                FTReportGridUC2.EmailReportGrid(sw, dtReport);
+
+            }
+            catch (Exception ex)
+            {
+                ErrorLog.WriteLog("StockView.aspx", "FTReportGridUC2_gvEmailEvent", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
+            }
         }
 
         /// <summary>
