@@ -567,7 +567,7 @@ public partial class StockView : FT.BasePage
     }
 
     /// <summary>
-    /// Rebinds both grids and shows the second: grid 2 first, then grid 1 after a one-second pause. Thread.Sleep holds
+    /// Rebinds both grids: grid 2 first, then grid 1 after a one-second pause. Thread.Sleep holds
     /// the request thread for that whole second, and the two reports are fetched in sequence, not
     /// in parallel.
     /// </summary>
