@@ -54,7 +54,8 @@ namespace FT.Stubs
             Dictionary<string, string> dictMap = new Dictionary<string, string>();
             foreach (string strPair in strMap.Split(','))
             {
-                dictMap.Add(strPair.Split(':')[0], strPair.Split(':')[1]);
+                string[] arrPair = strPair.Split(':');
+                dictMap.Add(arrPair[0], arrPair[1]);
             }
             return dictMap;
         }

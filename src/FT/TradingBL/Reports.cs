@@ -66,13 +66,14 @@ namespace FT.TradingBL
                 }
                 dtStockView.Rows.Add(drStock);
 
+                string strISINKey = Convert.ToString(drStock["5002"]);
                 DataRow drCombined;
-                if (!dictCombined.TryGetValue(Convert.ToString(drStock["5002"]), out drCombined))
+                if (!dictCombined.TryGetValue(strISINKey, out drCombined))
                 {
                     drCombined = dtStockView.NewRow();
                     drCombined.ItemArray = drStock.ItemArray;
                     drCombined[((int)enumTemplateColumns.ExchangeFlag).ToString()] = "COMBINED";
-                    dictCombined.Add(Convert.ToString(drStock["5002"]), drCombined);
+                    dictCombined.Add(strISINKey, drCombined);
                     continue;
                 }
                 foreach (DataColumn dcStock in dtStockView.Columns)
