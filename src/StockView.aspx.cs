@@ -198,6 +198,9 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
 				}
 			}
 
+			if (dtSummary == null)
+				return null;
+
 			DataView dvSTKView = dtSummary.DefaultView;
 
 			string filter = string.Empty;

@@ -26,6 +26,8 @@ namespace FT
                 // BindStockView(1) is called after the grid flags above are set, so any reads it
                 // makes of them see the export settings.
                 DataTable dtReport = BindStockView(1);
+                if (dtReport == null)
+                    return;
 
 
                 DataView dvExportResult = dtReport.DefaultView;
@@ -75,6 +77,8 @@ namespace FT
                 FTReportGridUC2.ExcelClick = true;
                 FTReportGridUC2.BorderWidth = 1;
                 DataTable dtReport = BindStockView(2);
+                if (dtReport == null)
+                    return;
 
                 DataView dvExportResult = dtReport.DefaultView;
                 // hidExchAllowed.Value is a comma-separated list of quoted exchange names built by
