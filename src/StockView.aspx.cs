@@ -235,6 +235,7 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
 		catch (Exception ex)
 		{
 			FT.GenericBL.ErrorLog.WriteLog("StockView.aspx", "BindStockView", FT.GenericBL.GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
+			dtSummary = null;
 		}
 		return dtSummary;
     }
