@@ -178,239 +178,239 @@ public partial class StockView : FT.BasePage
         // Each block appends an id and its hidden-column name together, which keeps strAssColId
         // and strAssColName aligned one-to-one. An id added here must be added to both strings in
         // the same block, or every later name pairs with the wrong id.
-        if (!FindColumn(listColumns, 1.ToString()))
+        if (!FindColumn(listColumns, ((int)enumTemplateColumns.ExchangeFlag).ToString()))
         {
             // Int-to-string concatenation: "5001|76" becomes "5001|76|1".
-            strAssColId = strAssColId + "|" + 1;
+            strAssColId = strAssColId + "|" + (int)enumTemplateColumns.ExchangeFlag;
             strAssColName = strAssColName + "|" + strHidExchange;
         }
-        if (!FindColumn(listColumns, 7.ToString()))
+        if (!FindColumn(listColumns, ((int)enumTemplateColumns.ScripToken).ToString()))
         {
-            strAssColId = strAssColId + "|" + 7;
+            strAssColId = strAssColId + "|" + (int)enumTemplateColumns.ScripToken;
             strAssColName = strAssColName + "|" + strHidToken;
         }
         // Ids 32 and 31 are checked in this order, so when both are missing the series column
         // comes before the symbol column.
-        if (!FindColumn(listColumns, 32.ToString()))
+        if (!FindColumn(listColumns, ((int)enumTemplateColumns.Series).ToString()))
         {
-            strAssColId = strAssColId + "|" + 32;
+            strAssColId = strAssColId + "|" + (int)enumTemplateColumns.Series;
             strAssColName = strAssColName + "|" + strHidSeries;
         }
-        if (!FindColumn(listColumns, 31.ToString()))
+        if (!FindColumn(listColumns, ((int)enumTemplateColumns.Symbol).ToString()))
         {
-            strAssColId = strAssColId + "|" + 31;
+            strAssColId = strAssColId + "|" + (int)enumTemplateColumns.Symbol;
             strAssColName = strAssColName + "|" + strHidSymbol;
         }
         // This block and the ones after it append the same way; only the ids and hidden names
         // differ.
-        if (!FindColumn(listColumns, 5002.ToString()))
+        if (!FindColumn(listColumns, "5002"))
         {
             strAssColId += "|" + 5002;
             strAssColName = strAssColName + "|" + strHidISIN;
         }
-        if(!FindColumn(listColumns, 8.ToString()))
+        if(!FindColumn(listColumns, "8"))
         {
             strAssColId = strAssColId + "|" + 8;
             strAssColName = strAssColName + "|" + strHidLTP;
         }
-        if (!FindColumn(listColumns, 5003.ToString()))
+        if (!FindColumn(listColumns, "5003"))
         {
             strAssColId = strAssColId + "|" + 5003;
             strAssColName = strAssColName + "|" + strHidDPAvail;
         }
-        if (!FindColumn(listColumns, 5004.ToString()))
+        if (!FindColumn(listColumns, "5004"))
         {
             strAssColId = strAssColId + "|" + 5004;
             strAssColName = strAssColName + "|" + strHidDPBlock;
         }
-        if (!FindColumn(listColumns, 5005.ToString()))
+        if (!FindColumn(listColumns, "5005"))
         {
             strAssColId = strAssColId + "|" + 5005;
             strAssColName = strAssColName + "|" + strHidDPFree;
         }
-        if (!FindColumn(listColumns, 5006.ToString()))
+        if (!FindColumn(listColumns, "5006"))
         {
             strAssColId = strAssColId + "|" + 5006;
             strAssColName = strAssColName + "|" + strHidDPValue;
         }
-        if (!FindColumn(listColumns, 5007.ToString()))
+        if (!FindColumn(listColumns, "5007"))
         {
             strAssColId = strAssColId + "|" + 5007;
             strAssColName = strAssColName + "|" + strHidRecvAvail;
         }
-        if (!FindColumn(listColumns, 5008.ToString()))
+        if (!FindColumn(listColumns, "5008"))
         {
             strAssColId = strAssColId + "|" + 5008;
             strAssColName = strAssColName + "|" + strHidRecvBlock;
         }
-        if (!FindColumn(listColumns, 5009.ToString()))
+        if (!FindColumn(listColumns, "5009"))
         {
             strAssColId = strAssColId + "|" + 5009;
             strAssColName = strAssColName + "|" + strHidRecvFree;
         }
-        if (!FindColumn(listColumns, 5010.ToString()))
+        if (!FindColumn(listColumns, "5010"))
         {
             strAssColId = strAssColId + "|" + 5010;
             strAssColName = strAssColName + "|" + strHidRecvValue;
         }
-        if (!FindColumn(listColumns, 5011.ToString()))
+        if (!FindColumn(listColumns, "5011"))
         {
             strAssColId = strAssColId + "|" + 5011;
             strAssColName = strAssColName + "|" + strHidTodayAvail;
         }
-        if (!FindColumn(listColumns, 5012.ToString()))
+        if (!FindColumn(listColumns, "5012"))
         {
             strAssColId = strAssColId + "|" + 5012;
             strAssColName = strAssColName + "|" + strHidTodayBlock;
         }
-        if (!FindColumn(listColumns, 5013.ToString()))
+        if (!FindColumn(listColumns, "5013"))
         {
             strAssColId = strAssColId + "|" + 5013;
             strAssColName = strAssColName + "|" + strHidTodayFree;
         }
-        if (!FindColumn(listColumns, 5014.ToString()))
+        if (!FindColumn(listColumns, "5014"))
         {
             strAssColId = strAssColId + "|" + 5014;
             strAssColName = strAssColName + "|" + strHidTodayValue;
         }
-        if (!FindColumn(listColumns, 5015.ToString()))
+        if (!FindColumn(listColumns, "5015"))
         {
             strAssColId = strAssColId + "|" + 5015;
             strAssColName = strAssColName + "|" + strHidTotalAvail;
         }
-        if (!FindColumn(listColumns, 5016.ToString()))
+        if (!FindColumn(listColumns, "5016"))
         {
             strAssColId = strAssColId + "|" + 5016;
             strAssColName = strAssColName + "|" + strHidTotalBlock;
         }
-        if (!FindColumn(listColumns, 5017.ToString()))
+        if (!FindColumn(listColumns, "5017"))
         {
             strAssColId = strAssColId + "|" + 5017;
             strAssColName = strAssColName + "|" + strHidTotalFree;
         }
-        if (!FindColumn(listColumns, 5018.ToString()))
+        if (!FindColumn(listColumns, "5018"))
         {
             strAssColId = strAssColId + "|" + 5018;
             strAssColName = strAssColName + "|" + strHidTotalValue;
         }
-        if (!FindColumn(listColumns, 5019.ToString()))
+        if (!FindColumn(listColumns, "5019"))
         {
             strAssColId = strAssColId + "|" + 5019;
             strAssColName = strAssColName + "|" + strHidDPCollateralQty;
         }
-        if (!FindColumn(listColumns, 5020.ToString()))
+        if (!FindColumn(listColumns, "5020"))
         {
             strAssColId = strAssColId + "|" + 5020;
             strAssColName = strAssColName + "|" + strHidColltarealPrice;
         }
-        if (!FindColumn(listColumns, 5021.ToString()))
+        if (!FindColumn(listColumns, "5021"))
         {
             strAssColId = strAssColId + "|" + 5021;
             strAssColName = strAssColName + "|" + strHidDPCollateralHairCutPerc;
         }
-        if (!FindColumn(listColumns, 5022.ToString()))
+        if (!FindColumn(listColumns, "5022"))
         {
             strAssColId = strAssColId + "|" + 5022;
             strAssColName = strAssColName + "|" + strHidSecurityCollateral;
         }
-        if (!FindColumn(listColumns, 5023.ToString()))
+        if (!FindColumn(listColumns, "5023"))
         {
             strAssColId = strAssColId + "|" + 5023;
             strAssColName = strAssColName + "|" + strHidCreditForSale;
         }
-        if (!FindColumn(listColumns, 5024.ToString()))
+        if (!FindColumn(listColumns, "5024"))
         {
             strAssColId = strAssColId + "|" + 5024;
             strAssColName = strAssColName + "|" + strHidSARCollateralQty;
         }
-        if (!FindColumn(listColumns, 5025.ToString()))
+        if (!FindColumn(listColumns, "5025"))
         {
             strAssColId = strAssColId + "|" + 5025;
             strAssColName = strAssColName + "|" + strHidSARSecurityCollateral;
         }
-        if (!FindColumn(listColumns, 5026.ToString()))
+        if (!FindColumn(listColumns, "5026"))
         {
             strAssColId = strAssColId + "|" + 5026;
             strAssColName = strAssColName + "|" + strHidTotalSecCollateral;
         }
         // The appended ids run 5026 then 5030, and 5039 then 5041; 5027 to 5029 and 5040 are never
         // added by this method.
-        if (!FindColumn(listColumns, 5030.ToString()))
+        if (!FindColumn(listColumns, "5030"))
         {
             strAssColId = strAssColId + "|" + 5030;
             strAssColName = strAssColName + "|" + strHidAvPool;
         }
-        if (!FindColumn(listColumns, 5031.ToString()))
+        if (!FindColumn(listColumns, "5031"))
         {
             strAssColId = strAssColId + "|" + 5031;
             strAssColName = strAssColName + "|" + strHidBlPool;
         }
-        if (!FindColumn(listColumns, 5032.ToString()))
+        if (!FindColumn(listColumns, "5032"))
         {
             strAssColId = strAssColId + "|" + 5032;
             strAssColName = strAssColName + "|" + strHidFreePool;
         }
-        if (!FindColumn(listColumns, 5033.ToString()))
+        if (!FindColumn(listColumns, "5033"))
         {
             strAssColId = strAssColId + "|" + 5033;
             strAssColName = strAssColName + "|" + strHidValuePool;
         }
-        if (!FindColumn(listColumns, 5034.ToString()))
+        if (!FindColumn(listColumns, "5034"))
         {
             strAssColId = strAssColId + "|" + 5034;
             strAssColName = strAssColName + "|" + strHidPoolCollateralQty;
         }
-        if (!FindColumn(listColumns, 5035.ToString()))
+        if (!FindColumn(listColumns, "5035"))
         {
             strAssColId = strAssColId + "|" + 5035;
             strAssColName = strAssColName + "|" + strHidPoolSecurityCollateral;
         }
-        if (!FindColumn(listColumns, 5036.ToString()))
+        if (!FindColumn(listColumns, "5036"))
         {
             strAssColId = strAssColId + "|" + 5036;
             strAssColName = strAssColName + "|" + strHidPoolCollHairCutPerc;
         }
-        if (!FindColumn(listColumns, 5037.ToString()))
+        if (!FindColumn(listColumns, "5037"))
         {
             strAssColId = strAssColId + "|" + 5037;
             strAssColName = strAssColName + "|" + strHidSARCollHairCutPerc;
         }
-        if (!FindColumn(listColumns, 5038.ToString()))
+        if (!FindColumn(listColumns, "5038"))
         {
             strAssColId = strAssColId + "|" + 5038;
             strAssColName = strAssColName + "|" + strHidCFSHairCutPerc;
         }
-        if (!FindColumn(listColumns, 5039.ToString()))
+        if (!FindColumn(listColumns, "5039"))
         {
             strAssColId = strAssColId + "|" + 5039;
             strAssColName = strAssColName + "|" + strHidShortSellQty;
         }
-        if (!FindColumn(listColumns, 5041.ToString()))
+        if (!FindColumn(listColumns, "5041"))
         {
             strAssColId = strAssColId + "|" + 5041;
             strAssColName = strAssColName + "|" + strHidPoolSARHolding;
         }
-        if (!FindColumn(listColumns, 5042.ToString()))
+        if (!FindColumn(listColumns, "5042"))
         {
             strAssColId = strAssColId + "|" + 5042;
             strAssColName = strAssColName + "|" + strHidTotalCollateralQty;
         }
-        if (!FindColumn(listColumns, 5043.ToString()))
+        if (!FindColumn(listColumns, "5043"))
         {
             strAssColId = strAssColId + "|" + 5043;
             strAssColName = strAssColName + "|" + strHidBuyAvgPrice;
         }
-        if (!FindColumn(listColumns, 5044.ToString()))
+        if (!FindColumn(listColumns, "5044"))
         {
             strAssColId = strAssColId + "|" + 5044;
             strAssColName = strAssColName + "|" + strHidIndicator;
         }
-        if (!FindColumn(listColumns, 5045.ToString()))
+        if (!FindColumn(listColumns, "5045"))
         {
             strAssColId = strAssColId + "|" + 5045;
             strAssColName = strAssColName + "|" + strHidCurrentValue;
         }
-        if (!FindColumn(listColumns, 5046.ToString()))
+        if (!FindColumn(listColumns, "5046"))
         {
             strAssColId = strAssColId + "|" + 5046;
             strAssColName = strAssColName + "|" + strHidMTMValue;
@@ -418,22 +418,22 @@ public partial class StockView : FT.BasePage
 
         // The four pledged-quantity and pledged-collateral ids are appended last, just before the
         // sell columns.
-        if (!FindColumn(listColumns, 5082.ToString()))
+        if (!FindColumn(listColumns, "5082"))
         {
             strAssColId = strAssColId + "|" + 5082;
             strAssColName = strAssColName + "|" + strHidDPPledgedQty;
         }
-        if (!FindColumn(listColumns, 5083.ToString()))
+        if (!FindColumn(listColumns, "5083"))
         {
             strAssColId = strAssColId + "|" + 5083;
             strAssColName = strAssColName + "|" + strHidDPPledgedCollateral;
         }
-        if (!FindColumn(listColumns, 5084.ToString()))
+        if (!FindColumn(listColumns, "5084"))
         {
             strAssColId = strAssColId + "|" + 5084;
             strAssColName = strAssColName + "|" + strHidPOOLPledgedQty;
         }
-        if (!FindColumn(listColumns, 5085.ToString()))
+        if (!FindColumn(listColumns, "5085"))
         {
             strAssColId = strAssColId + "|" + 5085;
             strAssColName = strAssColName + "|" + strHidPOOLPledgedCollateral;
@@ -500,7 +500,7 @@ public partial class StockView : FT.BasePage
                 grdRow.Cells[iCol].Text = culturedColName;
 
                 // mobile specific requirement
-                if(grdRow.Cells[iCol].ID == 76.ToString())
+                if(grdRow.Cells[iCol].ID == "76")
                 {
                     grdRow.Cells[iCol].Width = Unit.Pixel(150);
                 }

@@ -209,16 +209,16 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
 			{
 				if (iValue == 1)
 				{
-					filter = "[1] in ('COMBINED')";
+					filter = "[" + (int)enumTemplateColumns.ExchangeFlag + "] in ('COMBINED')";
 				}
 				else
 				{
-					filter = "[1] in (" + hidExchAllowed.Value + ") and [31] <> ''";
+					filter = "[" + (int)enumTemplateColumns.ExchangeFlag + "] in (" + hidExchAllowed.Value + ") and [" + (int)enumTemplateColumns.Symbol + "] <> ''";
 				}
 			}
 			else
 			{
-				filter = "[1] in (" + hidExchAllowed.Value + ") and [31] <> ''";
+				filter = "[" + (int)enumTemplateColumns.ExchangeFlag + "] in (" + hidExchAllowed.Value + ") and [" + (int)enumTemplateColumns.Symbol + "] <> ''";
 			}
 
 			dvSTKView.RowFilter = filter;
