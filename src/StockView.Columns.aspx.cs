@@ -152,10 +152,8 @@ public partial class StockView : FT.BasePage
         // and 76, so nearly every other column comes from the appends below.
         if (IsMobileRequest)
         {   
-            // With the string concatenation this yields "5001|76"; Convert.ToString only passes
-            // the string through.
-            strAssColId = Convert.ToString(5001 + "|" + 76);
-            strAssColName = "ScripName" + "|" + "ClosePrice";
+            strAssColId = "5001|76";
+            strAssColName = "ScripName|ClosePrice";
 
             strCol = strAssColId.Split('|');
         }
@@ -464,11 +462,7 @@ public partial class StockView : FT.BasePage
     /// </summary>
     private bool FindColumn(List<string> lstColList, string strColId)
     {
-        int iIndex = lstColList.IndexOf(strColId);
-        if (iIndex == -1)
-            return false;
-        else
-            return true;
+        return lstColList.IndexOf(strColId) != -1;
     }
 
     /// <summary>
@@ -496,8 +490,7 @@ public partial class StockView : FT.BasePage
                 }
 
                 // culture specific names in the column header
-                string culturedColName = ResourceManager.GetCultureSpecificNames(grdRow.Cells[iCol].Text);
-                grdRow.Cells[iCol].Text = culturedColName;
+                grdRow.Cells[iCol].Text = ResourceManager.GetCultureSpecificNames(grdRow.Cells[iCol].Text);
 
                 // mobile specific requirement
                 if(grdRow.Cells[iCol].ID == "76")

@@ -130,10 +130,9 @@ namespace FT
         private void BindExchList()
         {
             Dictionary<string, string> dictExchAllowed = new Dictionary<string, string>();
-            Dictionary<string, string> allowedExch = new Dictionary<string, string>();
             // The indexer on this dictionary throws KeyNotFoundException for a missing key, so
             // ExchangesAllowed must contain an entry for every exchange checked below.
-            allowedExch = SessionManager.SessionManager.GetLoggedinUser.ExchangesAllowed;
+            Dictionary<string, string> allowedExch = SessionManager.SessionManager.GetLoggedinUser.ExchangesAllowed;
 
             // "Combined" is always the first dropdown entry and uses the key "0".
             dictExchAllowed.Add("0", "Combined");

@@ -194,7 +194,7 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
                 {
                     dtSummary = Reports.GetStockView(objUser.UserInfo.OMConString,
                                         objUser.UserId, objUser.GroupId, intExchange, txtSymbol.Value.Trim().ToUpper(),
-                                        hidISIN.Value.ToString().ToUpper(), dtTemplate, objUser.ManagerVersion, objUser.UserInfo.OFConString, iValue, "", "");
+                                        hidISIN.Value.ToUpper(), dtTemplate, objUser.ManagerVersion, objUser.UserInfo.OFConString, iValue, "", "");
 				}
 			}
 
