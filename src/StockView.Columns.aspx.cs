@@ -468,10 +468,10 @@ public partial class StockView : FT.BasePage
     /// <summary>
     /// Turns the header row's cell texts, which are column ids, into display names. Each cell's id
     /// is saved in ID first because the text is overwritten with the name, and the width check
-    /// further down still needs the id. iValue picks the column map: 1 uses htColumnMap, anything
+    /// further down still needs the id. iGrid picks the column map: 1 uses htColumnMap, anything
     /// else uses htColumnMapUC2.
     /// </summary>
-    void AssignColumnNames(int iValue)
+    void AssignColumnNames(int iGrid)
     {
         try
         {
@@ -480,13 +480,13 @@ public partial class StockView : FT.BasePage
                 // This must come before the text is replaced. After that the text holds a name,
                 // not the id.
                 grdRow.Cells[iCol].ID = grdRow.Cells[iCol].Text;
-                if( iValue == 1)
+                if( iGrid == 1)
                 {
-                    grdRow.Cells[iCol].Text = GetColumnName(grdRow.Cells[iCol].Text, iValue);
+                    grdRow.Cells[iCol].Text = GetColumnName(grdRow.Cells[iCol].Text, iGrid);
                 }
                 else
                 {
-                    grdRow.Cells[iCol].Text = GetColumnName(grdRow.Cells[iCol].Text, iValue);
+                    grdRow.Cells[iCol].Text = GetColumnName(grdRow.Cells[iCol].Text, iGrid);
                 }
 
                 // culture specific names in the column header
@@ -512,13 +512,13 @@ public partial class StockView : FT.BasePage
     /// fixed short labels and do not use the maps. Every other id must be present in the chosen
     /// map; a missing key returns null, and ToString then throws NullReferenceException.
     /// </summary>
-    string GetColumnName(string strColId, int iValue)
+    string GetColumnName(string strColId, int iGrid)
     {
         string strColName = string.Empty;
 
         if (!IsMobileRequest)
         {
-            if (iValue == 1)
+            if (iGrid == 1)
             {
                 strColName = htColumnMap[strColId].ToString();
             }
@@ -545,7 +545,7 @@ public partial class StockView : FT.BasePage
             }
             else
             {
-                if (iValue == 1)
+                if (iGrid == 1)
                 {
                     strColName = htColumnMap[strColId].ToString();
                 }

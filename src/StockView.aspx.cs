@@ -154,7 +154,7 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
 
     #region METHODS
 
-    private DataTable BindStockView(int iValue)
+    private DataTable BindStockView(int iGrid)
     {
         DataTable dtSummary = null;
         try
@@ -167,7 +167,7 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
             {
                 Template objTemplate = new Template(objUser.UserInfo.OCProfileDBConString, objUser.UserCode, 5, false, false);
 
-                if (iValue == 1)
+                if (iGrid == 1)
                     CreateColumnHash(objTemplate);
                 else
                     CreateColumnHashForUC2(objTemplate);
@@ -175,11 +175,11 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
                 dtTemplate = GetTemplateTable(objTemplate);
 
 
-                if (iValue == 1)
+                if (iGrid == 1)
                 {
                     dtSummary = Reports.GetStockView(objUser.UserInfo.OMConString,
                                         objUser.UserId, objUser.GroupId, intExchange, txtSymbol.Value.Trim().ToUpper(),
-                                        txtISINCode.Value.Trim().ToUpper(), dtTemplate, objUser.ManagerVersion, objUser.UserInfo.OFConString, iValue, "", "");
+                                        txtISINCode.Value.Trim().ToUpper(), dtTemplate, objUser.ManagerVersion, objUser.UserInfo.OFConString, iGrid, "", "");
 
                     foreach (DataRow dr in dtSummary.Rows)
                     {
@@ -194,7 +194,7 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
                 {
                     dtSummary = Reports.GetStockView(objUser.UserInfo.OMConString,
                                         objUser.UserId, objUser.GroupId, intExchange, txtSymbol.Value.Trim().ToUpper(),
-                                        hidISIN.Value.ToUpper(), dtTemplate, objUser.ManagerVersion, objUser.UserInfo.OFConString, iValue, "", "");
+                                        hidISIN.Value.ToUpper(), dtTemplate, objUser.ManagerVersion, objUser.UserInfo.OFConString, iGrid, "", "");
 				}
 			}
 
@@ -207,7 +207,7 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
 
 			if (!IsMobileRequest)
 			{
-				if (iValue == 1)
+				if (iGrid == 1)
 				{
 					filter = "[" + (int)enumTemplateColumns.ExchangeFlag + "] in ('COMBINED')";
 				}
@@ -316,15 +316,15 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
     }
 
     /// <summary>
-    /// Names the header row through AssignColumnNames(iValue) and hides, in the header and data rows,
+    /// Names the header row through AssignColumnNames(iGrid) and hides, in the header and data rows,
     /// the columns whose name starts with "hid" and the four nSellOf... columns.
     /// </summary>
-    private void ShowReportRow(GridViewRowEventArgs e, int iValue)
+    private void ShowReportRow(GridViewRowEventArgs e, int iGrid)
     {
         if (e.Row.RowType == DataControlRowType.Header)
         {
             grdRow = e.Row;
-            AssignColumnNames(iValue);
+            AssignColumnNames(iGrid);
             colScripNameIdx = colISINIdx = -1;
             for (int iCol = 0; iCol < grdRow.Cells.Count; iCol++)
             {

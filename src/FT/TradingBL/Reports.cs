@@ -46,7 +46,7 @@ namespace FT.TradingBL
         /// by one COMBINED row per ISIN that sums the quantity and value columns of those rows.
         /// </summary>
         public static DataTable GetStockView(string strOMConString, int iUserId, int iGroupId, int iExchange, string strSymbol, string strISIN,
-            DataTable dtTemplate, string strManagerVersion, string strOFConString, int iValue, string strParam1, string strParam2)
+            DataTable dtTemplate, string strManagerVersion, string strOFConString, int iGrid, string strParam1, string strParam2)
         {
             DataTable dtSnapshot = DBHelper.GetDataTable(strOMConString,
                 "SELECT * FROM RMSStockSnapshot WHERE UserId = ? AND (? = 0 OR ExchangeId = ?) AND (? = '' OR \"31\" = ?) AND (? = '' OR \"5002\" = ?) ORDER BY \"5001\", ExchangeId",
