@@ -44,7 +44,7 @@ public partial class StockView : FT.BasePage
     private string strHidTotalFree = "hidTotalFree";
     private string strHidTotalValue = "hidTotalValue";
     private string strHidDPCollateralQty = "hidCollateralQty";
-    private string strHidColltarealPrice = "hidCollateralPrice";
+    private string strHidCollateralPrice = "hidCollateralPrice";
     private string strHidDPCollateralHairCutPerc = "hidDPCollateralHairCutPerc";
     private string strHidSecurityCollateral = "hidSecurityCollateral";
     private string strHidCreditForSale = "hidCreditForSale";
@@ -95,9 +95,9 @@ public partial class StockView : FT.BasePage
     private int colTotalValueIdx = -1;
     private int colDPCollateralQtyIdx = -1;
     private int colCollateralPriceIdx = -1;
-    private int colDPCollteralHairCutPercIdx = -1;
-    private int colSecurityCollteralIdx = -1;
-    private int colCrediForSaleidx = -1;
+    private int colDPCollateralHairCutPercIdx = -1;
+    private int colSecurityCollateralIdx = -1;
+    private int colCreditForSaleIdx = -1;
     private int colSARCollateralQty = -1;
     private int colSARSecurityCollateralIdx = -1;
     private int colTotalSecurityCollateralIdx = -1;
@@ -299,7 +299,7 @@ public partial class StockView : FT.BasePage
         if (!FindColumn(listColumns, "5020"))
         {
             strAssColId = strAssColId + "|" + 5020;
-            strAssColName = strAssColName + "|" + strHidColltarealPrice;
+            strAssColName = strAssColName + "|" + strHidCollateralPrice;
         }
         if (!FindColumn(listColumns, "5021"))
         {

@@ -460,7 +460,7 @@ namespace FT
 
             if (htColumnMap["5020"] == null)
             {
-                htColumnMap.Add("5020", strHidColltarealPrice);
+                htColumnMap.Add("5020", strHidCollateralPrice);
             }
 
             if (htColumnMap["5021"] == null)
@@ -750,7 +750,7 @@ namespace FT
 
             if (htColumnMapUC2["5020"] == null)
             {
-                htColumnMapUC2.Add("5020", strHidColltarealPrice);
+                htColumnMapUC2.Add("5020", strHidCollateralPrice);
             }
 
             if (htColumnMapUC2["5021"] == null)

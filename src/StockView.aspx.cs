@@ -91,7 +91,7 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
     private double dbPoolSARHolding2;
     private double dbTotalCollateralQty2;
 
-    private int flag;
+    private int intIndicatorColumn;
 
 
     protected void Page_Load(object sender, EventArgs e)
@@ -185,7 +185,7 @@ public partial class StockView : FT.BasePage, System.Web.SessionState.IRequiresS
                     {
                         if (dtSummary.Columns.Contains("5044"))
                         {
-                            flag = 1;
+                            intIndicatorColumn = 1;
                             break;
                         }
                     }
